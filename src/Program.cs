@@ -22,6 +22,7 @@ public static class Program
         for (int i = 1; i <= 20; i++)
             Resources.Add("levelPre/Level" + i, new GameObject("Level" + i));
         Resources.Load<GameObject>("levelPre/Level2").AddComponent<level2>().time = 20;
+        levelPrefabs.Add();
 
         new GameObject("gameController").AddComponent<gameController>();
         var aud = new GameObject("audController").AddComponent<audController>();

@@ -143,17 +143,21 @@ public class GameTests
     }
 
     [Fact]
-    public void LockedLevelOffersATrialByAd()
+    public void LockedLevelOffersATrialByAdWhoseWinUnlocksNothing()
     {
-        Play("click btnPlay; click btnLevel5");
+        Play("click btnPlay; click btnLevel17");
         Assert.True(ui.choseLevel.tryPlay.activeSelf);
         Then("click btnTryClose");
         Assert.False(ui.choseLevel.tryPlay.activeSelf);
-        var output = Then("click btnLevel5; click btnAdv");
+        var output = Then("click btnLevel17; click btnAdv");
         Assert.Contains("rewarded ad played: AD_TRY", output);
-        Assert.Equal("Level5(Clone)", game.levelPre.name);
-        Assert.Equal("关卡 5", gm.txtLevel.text);
+        Assert.Equal("Level17(Clone)", game.levelPre.name);
+        Assert.Equal("关卡 17", gm.txtLevel.text);
         Assert.True(game.isTest && !gm.btnPassLevel.gameObject.activeSelf && !ui.choseLevel.tryPlay.activeSelf);
+        Then("down 240 960 end1; enter end2; up 840 960; wait 1.1; click btnWinNextLevel");
+        Assert.True(ui.choseLevelPanel.activeSelf && !game.isTest);
+        Assert.Equal(0, PlayerPrefs.GetInt(Date.LEVEL + 17));
+        Assert.Equal("pic/levelclose/18", ui.choseLevel.btnLevel[17].GetComponent<Image>().sprite.name);
     }
 
     [Fact]
