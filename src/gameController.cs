@@ -72,7 +72,7 @@ public class gameController : MonoBehaviour
 
     public void Fail()
     {
-        currentModel = gameModel.menu;
+        currentModel = gameModel.fail;
         Time.timeScale = 1;
         Debug.Log("FAIL");
         UIController.instance.gm.txtFail.text = Date.FailText(level);

@@ -295,4 +295,21 @@ public class GameTests
         Then("wait 21.1; click btnFailChoseLevel");
         Assert.True(ui.choseLevelPanel.activeSelf && !ui.gamePanel.activeSelf);
     }
+
+    [Fact]
+    public void ClosingTheHintAfterAFailureRestartsTheLevel()
+    {
+        Play(ToLevel2 + "; wait 21.1");
+        var failed = game.levelPre;
+        Assert.Contains("rewarded ad played", Then("click btnFailPrompt; click btnPromptContinue; wait 0.1"));
+        Assert.False(gm.fail.activeSelf || gm.promptObj.activeSelf);
+        Assert.Equal(gameModel.play, game.currentModel);
+        Assert.NotSame(failed, game.levelPre);
+        Assert.Equal(1, ui.level.transform.childCount);
+        Assert.Equal(20, game.levelPre.GetComponent<level2>().time, 0);
+        Assert.DoesNotContain("rewarded ad played", Then("wait 21.1; click btnFailPrompt"));
+        Assert.True(gm.promptObj.activeSelf && gm.prompt.activeSelf);
+        Then("click btnPromptContinue; wait 0.1");
+        Assert.True(!gm.fail.activeSelf && game.currentModel == gameModel.play);
+    }
 }
