@@ -132,13 +132,11 @@ namespace UnityEngine
         /// <summary>Awake, once, for every script of an active object and its active children.</summary>
         internal static void Awake(GameObject obj)
         {
-            if (!obj.activeSelf) return;
-            foreach (var behaviour in obj.components.OfType<MonoBehaviour>().Where(behaviour => !behaviour.awoken).ToList())
+            foreach (var behaviour in Active(obj).OfType<MonoBehaviour>().Where(behaviour => !behaviour.awoken).ToList())
             {
                 behaviour.awoken = true;
                 behaviour.Send("Awake");
             }
-            foreach (var child in obj.transform.children.ToList()) Awake(child.gameObject);
         }
 
         internal static void Detach(GameObject obj)
@@ -167,15 +165,17 @@ namespace UnityEngine
         static void Triggers()
         {
             var colliders = roots.ToList().SelectMany(Active).OfType<Collider2D>().Where(collider => collider.enabled).ToList();
+            // Pairs keep the scene's order, which does not change between frames.
             var now = new HashSet<(Collider2D, Collider2D)>();
-            foreach (var a in colliders)
-                foreach (var b in colliders.Where(b => b != a && !now.Contains((b, a))))
+            for (int i = 0; i < colliders.Count; i++)
+                foreach (var b in colliders.Skip(i + 1))
+                {
+                    var a = colliders[i];
                     if (Math.Abs(a.transform.position.x - b.transform.position.x) * 2 < a.width + b.width && Math.Abs(a.transform.position.y - b.transform.position.y) * 2 < a.height + b.height)
                         now.Add((a, b));
-            foreach (var (a, b) in now.Where(pair => !touching.Contains(pair) && !touching.Contains((pair.Item2, pair.Item1))))
-                Trigger("OnTriggerEnter2D", a, b);
-            foreach (var (a, b) in touching.Where(pair => !now.Contains(pair) && !now.Contains((pair.Item2, pair.Item1))))
-                Trigger("OnTriggerExit2D", a, b);
+                }
+            foreach (var (a, b) in now.Except(touching)) Trigger("OnTriggerEnter2D", a, b);
+            foreach (var (a, b) in touching.Except(now)) Trigger("OnTriggerExit2D", a, b);
             touching = now;
         }
 
