@@ -36,6 +36,14 @@ public class GameTests
         return Then(commands);
     }
 
+    /// <summary>Starts the game with the level at that index saved as unlocked.</summary>
+    internal static string PlayUnlocked(int index, string commands)
+    {
+        Play("");
+        PlayerPrefs.SetInt(Date.LEVEL + index, 1);
+        return Play(commands, firstRun: false);
+    }
+
     internal static string Then(string commands)
     {
         var output = new StringWriter();
@@ -107,9 +115,7 @@ public class GameTests
     [Fact]
     public void ChooserShowsSavedProgressAndMovesPages()
     {
-        Play("");
-        PlayerPrefs.SetInt(Date.LEVEL + 3, 1);
-        Play("click btnPlay", firstRun: false);
+        PlayUnlocked(3, "click btnPlay");
         var chose = ui.choseLevel;
         Assert.Equal(Enumerable.Range(1, 20).Select(i => "关卡" + i), chose.txtlevel.Select(text => text.text));
         Assert.Equal(new[] { "pic/levelopen/1", "pic/levelclose/2", "pic/levelclose/3", "pic/levelopen/4" },
@@ -275,9 +281,7 @@ public class GameTests
     [Fact]
     public void NextAfterTheLastLevelReturnsToTheChooser()
     {
-        Play("");
-        PlayerPrefs.SetInt(Date.LEVEL + 19, 1);
-        Play("click btnPlay; click btnLevel20; " + SkipLevel + "; click btnWinNextLevel", firstRun: false);
+        PlayUnlocked(19, "click btnPlay; click btnLevel20; " + SkipLevel + "; click btnWinNextLevel");
         Assert.True(ui.choseLevelPanel.activeSelf && !ui.gamePanel.activeSelf);
         Assert.Equal(0, ui.level.transform.childCount);
     }

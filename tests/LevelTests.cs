@@ -12,9 +12,7 @@ public class LevelTests
     /// <summary>Starts the game with level number unlocked and plays it.</summary>
     static string PlayLevel(int number, string commands)
     {
-        Play("");
-        PlayerPrefs.SetInt(Date.LEVEL + (number - 1), 1);
-        return Play("click btnPlay; click btnLevel" + number + "; " + commands, firstRun: false);
+        return PlayUnlocked(number - 1, "click btnPlay; click btnLevel" + number + "; " + commands);
     }
 
     static string Drag(string name, string from, string to) => $"down {from} {name}; move {to}; up {to}";
