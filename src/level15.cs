@@ -34,7 +34,7 @@ public class level15 : MonoBehaviour {
 
     public void Click()//监听点击用此方法
     {
-        if (gameController.instance.currentModel == gameModel.play && Time.timeScale != 0)//进入游戏且游戏未暂停
+        if (gameController.instance.currentModel == gameModel.play && Time.timeScale != 0 && !isStop)//进入游戏且游戏未暂停
         {
             audController.audClick.Play();
             //实现点击时老师的图片变张开口的图片
@@ -52,7 +52,7 @@ public class level15 : MonoBehaviour {
             {
                 gameController.instance.Fail();
             }
-            // Freezes the marker for the half-second teacher animation handled in Update.
+            // Freezes the marker, and ignores taps, for the half-second teacher animation handled in Update.
             isStop = true;
         }
     }

@@ -26,10 +26,10 @@ public class noAdv : MonoBehaviour
             {
                 gameObject.SetActive(false);
             }
-            // The timer is only reset when the 1.5 second limit is reached, so a panel closed by a
-            // tap or the back key keeps its elapsed time for the next time it is shown.
+            // The timer is also reset when a tap or the back key has closed the panel, so each
+            // showing lasts the full 1.5 seconds.
             t += Time.deltaTime;
-            if(t>=1.5f)
+            if(t>=1.5f || !gameObject.activeSelf)
             {
                 t = 0;
                 gameObject.SetActive(false);

@@ -45,13 +45,14 @@ public class LevelTests
         Assert.Equal(2, level.imgs[1].changeIndex);
     }
 
-    /// <summary>Waits for the marker to be inside (or well outside) the target, then taps.</summary>
+    /// <summary>Waits for the marker to be inside (or well outside) the target, then taps twice; the
+    /// second tap falls in the freeze after the first and must not count.</summary>
     static void TapLevel15(bool hit)
     {
         var level = game.levelPre.GetComponent<level15>();
         Func<float> gap = () => Math.Abs(level.imgGreen.rectTransform.localPosition.x - 318 * (level.ramFillA - 0.5f));
         for (int frame = 0; frame < 500 && (hit ? gap() >= 14 : gap() <= 30); frame++) Then("");
-        Then("click Level15(Clone); wait 0.6");
+        Then("click Level15(Clone); click Level15(Clone); wait 0.6");
     }
 
     [Fact]
