@@ -6,12 +6,12 @@ using UnityEngine;
 /// </summary>
 public class audController : MonoBehaviour
 {
-    public static audController instacnce;
+    public static audController instance;
     public static AudioSource audClick;
     public AudioSource audBG, audButton, audSucess, audFail;
     void Awake()
     {
-        instacnce = this;
+        instance = this;
         audClick = audButton;
         audBG.Play();
     }

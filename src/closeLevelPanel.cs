@@ -179,7 +179,7 @@ public class closeLevelPanel : MonoBehaviour
         isClick = false;
         if (PolyBaseApi.isRewardReady())
         {
-            audController.instacnce.audBG.Pause();
+            audController.instance.audBG.Pause();
             PolyBaseApi.showRewardAd("AD_TRY");
         }
         else
@@ -194,7 +194,7 @@ public class closeLevelPanel : MonoBehaviour
     {
         if (placeId == "AD_TRY")
         {
-            audController.instacnce.audBG.UnPause();
+            audController.instance.audBG.UnPause();
             // The skip button is hidden during a trial, so coins cannot skip a level that was
             // never unlocked.
             UIController.instance.gm.btnPassLevel.gameObject.SetActive(false);

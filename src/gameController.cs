@@ -67,7 +67,7 @@ public class gameController : MonoBehaviour
             PlayerPrefs.SetInt(Date.LEVEL + (level + 1).ToString(), 1);
             UIController.instance.choseLevel.btnLevel[instance.level + 1].GetComponent<Image>().sprite = Resources.Load<Sprite>("pic/levelopen/" + (level + 2).ToString());
         }
-        StartCoroutine(waitDo(UIController.instance.gm.win, audController.instacnce.PlaySucessAud(level)));
+        StartCoroutine(waitDo(UIController.instance.gm.win, audController.instance.PlaySucessAud(level)));
     }
 
     public void Fail()
@@ -77,7 +77,7 @@ public class gameController : MonoBehaviour
         Debug.Log("FAIL");
         UIController.instance.gm.txtFail.text = Date.FailText(level);
         UIController.instance.gm.txtFailPrompt.text = "给我提示";
-        StartCoroutine(waitDo(UIController.instance.gm.fail, audController.instacnce.PlayFaillAud(level)));
+        StartCoroutine(waitDo(UIController.instance.gm.fail, audController.instance.PlayFaillAud(level)));
     }
 
     /// <summary>

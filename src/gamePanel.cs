@@ -83,7 +83,7 @@ public class gamePanel : MonoBehaviour
     {
         if (gameController.instance.advID == "prompt")
         {
-            audController.instacnce.audBG.UnPause();
+            audController.instance.audBG.UnPause();
             noPromptObj.SetActive(false);
             promptObj.SetActive(true);
 
@@ -94,7 +94,7 @@ public class gamePanel : MonoBehaviour
         }
         if (gameController.instance.advID == "coin")
         {
-            audController.instacnce.audBG.UnPause();
+            audController.instance.audBG.UnPause();
             // A watched coin ad grants 10 coins and saves them right away, so they survive a
             // restart.
             gameController.instance.coin += 10;
@@ -108,7 +108,7 @@ public class gamePanel : MonoBehaviour
             if (PolyBaseApi.isRewardReady())
             {
                 gameController.instance.advID = "coin";
-                audController.instacnce.audBG.Pause();
+                audController.instance.audBG.Pause();
                 PolyBaseApi.showRewardAd("REWARD_VIDEO");
             }
             else
@@ -125,7 +125,7 @@ public class gamePanel : MonoBehaviour
             {
                 // This reuses the coin reward. Skipping still has to be paid with coins afterward.
                 gameController.instance.advID = "coin";
-                audController.instacnce.audBG.Pause();
+                audController.instance.audBG.Pause();
 
                 PolyBaseApi.showRewardAd("REWARD_VIDEO");
             }
@@ -173,7 +173,7 @@ public class gamePanel : MonoBehaviour
         if (PolyBaseApi.isRewardReady())
         {
             gameController.instance.advID = "prompt";
-            audController.instacnce.audBG.Pause();
+            audController.instance.audBG.Pause();
             PolyBaseApi.showRewardAd("REWARD_VIDEO");
         }
         else
