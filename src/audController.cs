@@ -19,7 +19,7 @@ public class audController : MonoBehaviour
     {
         return audSucess;
     }
-    public AudioSource PlayFaillAud(int level)
+    public AudioSource PlayFailAud(int level)
     {
         return audFail;
     }

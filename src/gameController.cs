@@ -77,7 +77,7 @@ public class gameController : MonoBehaviour
         Debug.Log("FAIL");
         UIController.instance.gm.txtFail.text = Date.FailText(level);
         UIController.instance.gm.txtFailPrompt.text = "给我提示";
-        StartCoroutine(waitDo(UIController.instance.gm.fail, audController.instance.PlayFaillAud(level)));
+        StartCoroutine(waitDo(UIController.instance.gm.fail, audController.instance.PlayFailAud(level)));
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ public class gamePanel : MonoBehaviour
         btnPassLevelCost.onClick.AddListener(PassLevelCostClick);
 
         btnNoPassLevelClose.onClick.AddListener(() => ObjCloseClick(noPassLevelObj));
-        btnNoPassLevelAdv.onClick.AddListener(PassLeveAdvClick);
+        btnNoPassLevelAdv.onClick.AddListener(PassLevelAdvClick);
 
         btnWinNextLevel.onClick.AddListener(NextLevelClick);
         btnWinRestart.onClick.AddListener(() => RestartClick(win));
@@ -117,7 +117,7 @@ public class gamePanel : MonoBehaviour
             }
         
     }
-    void PassLeveAdvClick()
+    void PassLevelAdvClick()
     {
         audController.audClick.Play();
 
